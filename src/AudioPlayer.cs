@@ -21,6 +21,10 @@ public class AudioPlayer : MonoBehaviour
             AudioController.Play("ActorJumpDown");
             isJumping = false;
         }
+        if(Input.GetKeyDown("space"))
+        {
+            isJumping = true;
+        }
 
         isWalking = false;
         if (Input.GetKey("w") || Input.GetKey("a") || Input.GetKey("s") || Input.GetKey("d"))
