@@ -16,7 +16,7 @@ public static class Example
 		colorswitch scene = BuildScene();
 		GameObject player = scene.player;
 		Run(Step);
-		Report("first frame");
+		Report(scene, "first frame");
 
 		Engine.Press("w");
 		Run(0.5f);
@@ -46,7 +46,7 @@ public static class Example
 			Console.WriteLine(name + " touched: camera at " + camera.localPosition);
 			Run(3);
 			Console.WriteLine("camera back at " + camera.localPosition + ", orb gone: " + (GameObject.Find(name) == null));
-			Report("after " + name);
+			Report(scene, "after " + name);
 		}
 
 		Transform bird = GameObject.Find("bird").transform;
@@ -144,15 +144,18 @@ public static class Example
 	}
 
 	/// <summary>Prints the world's state, read from the scene.</summary>
-	static void Report(string step)
+	static void Report(colorswitch scene, string step)
 	{
-		colorswitch scene = GameObject.Find("scripts").GetComponent<colorswitch>();
 		Console.WriteLine(step + ": terrain " + (scene.terrain.renderer.material?.name ?? "unset") + ", tower " + scene.tower.renderer.material.name
 			+ ", player at " + scene.player.transform.position + ", Graphics shown " + scene.player.transform.Find("Graphics").renderer.enabled
 			+ ", flowers " + Shown("blumen") + ", fences " + Shown("zaune") + ", holz leaves " + Shown("holz") + ", laubbaum trees " + Shown("laubbaum"));
 	}
 
-	static string Shown(string group) => Parts<Renderer>(group).FindAll(renderer => renderer.enabled).Count + "/" + Parts<Renderer>(group).Count + " shown";
+	static string Shown(string group)
+	{
+		List<Renderer> renderers = Parts<Renderer>(group);
+		return renderers.FindAll(renderer => renderer.enabled).Count + "/" + renderers.Count + " shown";
+	}
 
 	/// <summary>The components of type T under the named object, at any depth.</summary>
 	public static List<T> Parts<T>(string group) where T : Component
@@ -163,7 +166,8 @@ public static class Example
 			foreach (Transform child in open[i])
 			{
 				open.Add(child);
-				if (child.GetComponent<T>() != null) parts.Add(child.GetComponent<T>());
+				T part = child.GetComponent<T>();
+				if (part != null) parts.Add(part);
 			}
 		return parts;
 	}
