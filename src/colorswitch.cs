@@ -51,10 +51,10 @@ public class colorswitch : MonoBehaviour
 		yield return new WaitForSeconds (2.5f);
 
 		// alle bäume einblenden
-		GameObject zaune = GameObject.Find("laubbaum");
+		GameObject laubbaum = GameObject.Find("laubbaum");
 		// Only grandchildren of "laubbaum" get their renderers switched on; Start hid exactly this
 		// set.
-		foreach( Transform t in zaune.transform ) {
+		foreach( Transform t in laubbaum.transform ) {
 		    foreach( Transform tt in t ) {
 			tt.renderer.enabled = true;
 		    }
@@ -160,8 +160,8 @@ public class colorswitch : MonoBehaviour
 	void Start () {
 	
 		// alle Blumen ausblenden
-		GameObject laeufer1 = GameObject.Find("blumen");
-		foreach( Transform t in laeufer1.transform ) {
+		GameObject blumen = GameObject.Find("blumen");
+		foreach( Transform t in blumen.transform ) {
 			t.GetComponent<BoxCollider>().enabled = false;
 			foreach( Transform tt in t ) {
 				tt.renderer.enabled = false;
@@ -181,8 +181,8 @@ public class colorswitch : MonoBehaviour
 		tower.renderer.material = towerGlass;
 		
 		// alle bäume ausblenden
-		GameObject tire = GameObject.Find("laubbaum");
-		foreach( Transform t in tire.transform ) {
+		GameObject laubbaum = GameObject.Find("laubbaum");
+		foreach( Transform t in laubbaum.transform ) {
 		    foreach( Transform tt in t ) {
 			tt.renderer.enabled = false;
 		    }
